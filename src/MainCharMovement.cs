@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MainCharMovement : MonoBehaviour
+{
+    private Animator anim;
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim = GetComponent<Animator>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The axis name must match an Input Manager entry exactly, including case, or GetAxis
+        // throws.
+        float h = Input.GetAxis("vertical") ;
+
+        anim.SetFloat("walk", h);
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MainMenuAnimate : MonoBehaviour
+{
+    public GameObject[] MainMenuBtn;
+    public GameObject LevelSelection;
+    public GameObject Loading;
+    public bool Starter = true;
+    // Use this for initialization
+    void Start()
+    {
+        ConsoliAds.Instance.ShowBanner(9);
+        ConsoliAds.Instance.ShowInterstitial(0);
+        // Starter makes the intro tween run only once per instance.
+        if (Starter)
+        {
+            foreach (GameObject hi in MainMenuBtn)
+            {
+                hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+            }
+            Starter = false;
+        }
+    }
+
+    public void MainMenuAnimation()
+    {
+        foreach (GameObject hi in MainMenuBtn)
+        {
+            hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+        }
+    }
+    public void PlayGame()
+    {
+        foreach (GameObject hi in MainMenuBtn)
+        {
+            // Buttons stay disabled during the 4-second exit tween so they can't be pressed twice.
+            hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+                  if (hi.gameObject.GetComponent<Button>() != null)
+            {
+                hi.gameObject.GetComponent<Button>().interactable = false;
+            }
+        }
+        StartCoroutine(PlayGameWait());
+    }
+    IEnumerator PlayGameWait()
+    {
+        yield return new WaitForSeconds(4);
+        foreach (GameObject hi in MainMenuBtn)
+        {
+            if (hi.gameObject.GetComponent<Button>() != null)
+            {
+                hi.gameObject.GetComponent<Button>().interactable = true;
+            }
+        }
+        // Set before activation, since Load reads PlayPress in OnEnable.
+        Loading.GetComponent<Load>().PlayPress = true;
+        Loading.SetActive(true);
+
+        ConsoliAds.Instance.ShowInterstitial(1);
+    }
+}
