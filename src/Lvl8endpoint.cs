@@ -24,13 +24,13 @@ public class Lvl8endpoint : MonoBehaviour
         {
             Lvl8Gangsters.SetActive(false);
             Successful.SetActive(true);
-            print(PlayerPrefs.GetInt("levelNo") + "  --  " + PlayerPrefs.GetInt("NextLevel"));
-            // Unlocks the next level only when the current one is at or beyond progress, and never
-            // from level 10. For example, levelNo 5 with NextLevel 5 gives 6, while levelNo 3 with
-            // NextLevel 6 changes nothing. Missing keys read as 0.
-            if (PlayerPrefs.GetInt("levelNo")!=10 && PlayerPrefs.GetInt("levelNo") >= PlayerPrefs.GetInt("NextLevel"))
+            print(PlayerPrefs.GetInt("Level") + "  --  " + PlayerPrefs.GetInt("LevelsComplete"));
+            // Unlocks the next level only when the current one is past the saved progress, and never
+            // from level 10. For example, Level 5 with LevelsComplete 4 gives 5, while Level 3 with
+            // LevelsComplete 5 changes nothing. Missing keys read as 0.
+            if (PlayerPrefs.GetInt("Level")!=10 && PlayerPrefs.GetInt("Level") > PlayerPrefs.GetInt("LevelsComplete"))
             {
-                PlayerPrefs.SetInt("NextLevel", PlayerPrefs.GetInt("levelNo") + 1);
+                PlayerPrefs.SetInt("LevelsComplete", PlayerPrefs.GetInt("Level"));
                
 
             }

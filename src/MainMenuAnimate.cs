@@ -61,4 +61,13 @@ public class MainMenuAnimate : MonoBehaviour
 
         ConsoliAds.Instance.ShowInterstitial(1);
     }
+    /// <summary>
+    /// A level button's handler: saves the chosen level under "Level" and shows Loading, whose Load
+    /// then loads that level's scene.
+    /// </summary>
+    public void LevelSelect(int Level)
+    {
+        PlayerPrefs.SetInt("Level", Level);
+        Loading.SetActive(true);
+    }
 }

@@ -213,12 +213,12 @@ public class NextConvo : MonoBehaviour
                     Informant.SetActive(false);
                     
                     SuccesfulIm.SetActive(true);
-                    print(PlayerPrefs.GetInt("levelNo") + "  --  " + PlayerPrefs.GetInt("NextLevel"));
-                    // Same unlock rule as the level-8 endpoint: advance only from at or beyond
-                    // current progress, and never from level 10.
-                    if (PlayerPrefs.GetInt("levelNo") != 10 && PlayerPrefs.GetInt("levelNo") >= PlayerPrefs.GetInt("NextLevel"))
+                    print(PlayerPrefs.GetInt("Level") + "  --  " + PlayerPrefs.GetInt("LevelsComplete"));
+                    // Same unlock rule as the level-8 endpoint: advance only when this level is past
+                    // the saved progress, and never from level 10.
+                    if (PlayerPrefs.GetInt("Level") != 10 && PlayerPrefs.GetInt("Level") > PlayerPrefs.GetInt("LevelsComplete"))
                     {
-                        PlayerPrefs.SetInt("NextLevel", PlayerPrefs.GetInt("levelNo") + 1);
+                        PlayerPrefs.SetInt("LevelsComplete", PlayerPrefs.GetInt("Level"));
 
 
                     }
