@@ -1,8 +1,73 @@
+using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : SceneTest
 {
+    [Fact]
+    public void MainMenuIntroAsksForAdsAndOpensEveryButtonOnce()
+    {
+        MainMenuAnimate menu = null;
+        Host.Load(() => (menu = Make<MainMenuAnimate>()).MainMenuBtn = Objects(2, typeof(EasyTween)));
+        Host.Run(1);
+        Assert.Equal(new[] { "banner 9", "interstitial 0" }, ConsoliAds.Instance.Asked);
+        Assert.All(menu.MainMenuBtn, b => Assert.True(b.GetComponent<EasyTween>().opened));
+    }
+
+    [Fact]
+    public void PlayShowsLoadingThenTheLevelSelection()
+    {
+        MainMenuAnimate menu = null;
+        Load load = null;
+        Host.Load(() =>
+        {
+            menu = Make<MainMenuAnimate>();
+            menu.MainMenuBtn = Objects(2, typeof(Button), typeof(EasyTween));
+            menu.Loading = (load = Make<Load>()).gameObject;
+            load.Loading = menu.Loading;
+            load.LevelSelection = Make<EasyTween>().gameObject;
+            load.Character = Make<Animator>().gameObject;
+            load.sword = new GameObject("Sword");
+            load.Loading.SetActive(false);
+            load.LevelSelection.SetActive(false);
+        });
+        Host.Frame();
+        menu.PlayGame();
+        Assert.All(menu.MainMenuBtn, b => Assert.False(b.GetComponent<EasyTween>().opened || b.GetComponent<Button>().interactable));
+        Host.Run(4);
+        Assert.All(menu.MainMenuBtn, b => Assert.True(b.GetComponent<Button>().interactable));
+        Assert.True(load.Loading.activeSelf);
+        Assert.Equal("interstitial 1", LastAd);
+        Host.Run(10);
+        Assert.True(load.LevelSelection.activeSelf && load.LevelSelection.GetComponent<EasyTween>().opened);
+        Assert.True(load.Character.GetComponent<Animator>().GetBool("Walk"));
+        Assert.False(load.sword.activeSelf);
+        Assert.True(load.Loading.activeSelf);
+        Host.Run(1);
+        Assert.False(load.Loading.activeSelf);
+    }
+
+    [Fact]
+    public void LevelSelectionUnlocksTheCompletedLevelsOnItsFirstFixedUpdate()
+    {
+        LevelSelectionAnimate levels = null;
+        Host.Load(() =>
+        {
+            levels = Make<LevelSelectionAnimate>();
+            levels.LevelCompletion = levels.LevelSelectionBtn = Objects(3, typeof(Button), typeof(EasyTween));
+        });
+        foreach (GameObject b in levels.LevelCompletion)
+            b.GetComponent<Button>().interactable = false;
+        PlayerPrefs.SetInt("LevelsComplete", 2);
+        Host.Frame();
+        PlayerPrefs.SetInt("LevelsComplete", 3);
+        Host.Frame();
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(levels.LevelCompletion, b => b.GetComponent<Button>().interactable));
+        levels.LevelSelectionAnimation();
+        Assert.All(levels.LevelSelectionBtn, b => Assert.True(b.GetComponent<EasyTween>().opened));
+    }
+
     [Fact]
     public void ChoosingALevelSavesItAndAsksForItsSceneTenSecondsLater()
     {
@@ -21,5 +86,100 @@ public class MenuTests : SceneTest
         Assert.Null(Host.SceneAsked);
         Host.Run(0.2f);
         Assert.Equal("Level 3", Host.SceneAsked);
+    }
+
+    [Fact]
+    public void LoadingTimerPlaysItsSoundsAndHidesTheScreenForLaterLoads()
+    {
+        LoadingTimer timer = null;
+        GameObject screen = null;
+        LoadingTimer.iterator = 0;
+        Host.Load(() =>
+        {
+            timer = Make<LoadingTimer>("Animation", screen = new GameObject("Loading"));
+            Add<AudioSource>(timer);
+            timer.Sound = new AudioClip();
+        });
+        Host.Frame();
+        AudioSource audio = timer.GetComponent<AudioSource>();
+        timer.Sound1();
+        Assert.True(audio.isPlaying);
+        timer.Stop();
+        timer.Sound2();
+        Assert.True(audio.isPlaying && audio.clip == timer.Sound);
+        timer.Stop();
+        Assert.False(audio.isPlaying);
+        Assert.True(screen.activeSelf);
+        timer.EndAnimation();
+        Assert.False(screen.activeSelf);
+        Assert.Equal(1, LoadingTimer.iterator);
+        Host.Load(() => Make<LoadingTimer>("Animation", screen = new GameObject("Loading")));
+        Host.Frame();
+        Assert.False(screen.activeSelf);
+        LoadingTimer.iterator = 0;
+    }
+
+    [Fact]
+    public void QuitPopupOpensOnADoublePressOfEscapeOnly()
+    {
+        QuitApp quit = null;
+        Host.Load(() => (quit = Make<QuitApp>()).ExitPopup = new GameObject("Popup"));
+        quit.ExitPopup.SetActive(false);
+        Host.Frame();
+        Host.Press(KeyCode.Escape);
+        Host.Run(0.5f);
+        Host.Press(KeyCode.Escape);
+        Host.Frame();
+        Assert.False(quit.ExitPopup.activeSelf);
+        Host.Press(KeyCode.Escape);
+        Host.Frame();
+        Assert.True(quit.ExitPopup.activeSelf);
+        Assert.Equal("interstitial 1", LastAd);
+        Assert.Equal(0, Time.timeScale);
+        quit.ExitNo();
+        Assert.False(quit.ExitPopup.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        quit.ExitYes();
+        Assert.True(Application.quitAsked);
+
+        QuitApp second = null;
+        Host.Load(() => second = Make<QuitApp>());
+        Host.Frame();
+        second.ChangeToGamePlay();
+        Host.Frame();
+        Assert.Equal("GamePlay", Host.SceneAsked);
+        Assert.True(quit && !second);
+    }
+
+    [Fact]
+    public void PrivacyButtonOpensThePolicyPage()
+    {
+        PolicyBtnScript policy = null;
+        Host.Load(() => policy = Make<PolicyBtnScript>());
+        policy.BtnClicked();
+        Assert.Equal("http://www.studio.example/privacy.html", Application.urlOpened);
+    }
+
+    [Fact]
+    public void PauseMenuFreezesTimeAndEachWayOutRestoresIt()
+    {
+        LUnsuccesfulScript menu = null;
+        Host.Load(() => (menu = Make<LUnsuccesfulScript>()).paused = new GameObject("Paused"));
+        menu.paused.SetActive(false);
+        menu.pause();
+        Assert.True(menu.paused.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("interstitial 3", LastAd);
+        menu.resume();
+        Assert.False(menu.paused.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        Application.loadedLevel = 4;
+        foreach ((Action press, string scene) in new (Action, string)[] { (menu.Retry, "4"), (menu.Mainmenu, "0"), (menu.Next, "1") })
+        {
+            Time.timeScale = 0;
+            press();
+            Assert.Equal(scene, Host.SceneAsked);
+            Assert.Equal(1, Time.timeScale);
+        }
     }
 }

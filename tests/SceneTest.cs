@@ -20,7 +20,23 @@ public abstract class SceneTest
         return g.GetComponent<T>();
     }
 
+    protected static GameObject[] Objects(int n, params Type[] components)
+    {
+        GameObject[] objects = new GameObject[n];
+        for (int i = 0; i < n; i++)
+            objects[i] = new GameObject("Object " + i, components);
+        return objects;
+    }
+
     protected static T Add<T>(Component to) where T : Component { return to.gameObject.AddComponent<T>(); }
+
+    // An object of the given tag with a collider.
+    protected static Collider Tagged(string tag)
+    {
+        Collider c = Make<BoxCollider>(tag);
+        c.tag = tag;
+        return c;
+    }
 
     // The GameManager and the UIController every level holds.
     protected static GameManager Level()
