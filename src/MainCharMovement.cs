@@ -12,9 +12,9 @@ public class MainCharMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The axis name must match an Input Manager entry exactly, including case, or GetAxis
-        // throws.
-        float h = Input.GetAxis("vertical") ;
+        // Reads the game's "Vertical" axis; the name must match an Input Manager entry exactly,
+        // including case, or GetAxis throws.
+        float h = Input.GetAxis("Vertical") ;
 
         anim.SetFloat("walk", h);
     }

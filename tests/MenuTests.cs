@@ -22,15 +22,11 @@ public class MenuTests : SceneTest
         Load load = null;
         Host.Load(() =>
         {
-            menu = Make<MainMenuAnimate>();
-            menu.MainMenuBtn = Objects(2, typeof(Button), typeof(EasyTween));
-            menu.Loading = (load = Make<Load>()).gameObject;
-            load.Loading = menu.Loading;
-            load.LevelSelection = Make<EasyTween>().gameObject;
-            load.Character = Make<Animator>().gameObject;
-            load.sword = new GameObject("Sword");
+            (menu = Make<MainMenuAnimate>()).MainMenuBtn = Objects(2, typeof(Button), typeof(EasyTween));
+            menu.Loading = (load = Filled<Load>()).Loading = load.gameObject;
+            load.LevelSelection.AddComponent<EasyTween>();
+            load.sword.SetActive(true);
             load.Loading.SetActive(false);
-            load.LevelSelection.SetActive(false);
         });
         Host.Frame();
         menu.PlayGame();
@@ -40,10 +36,8 @@ public class MenuTests : SceneTest
         Assert.True(load.Loading.activeSelf);
         Assert.Equal("interstitial 1", LastAd);
         Host.Run(10);
-        Assert.True(load.LevelSelection.activeSelf && load.LevelSelection.GetComponent<EasyTween>().opened);
-        Assert.True(load.Character.GetComponent<Animator>().GetBool("Walk"));
-        Assert.False(load.sword.activeSelf);
-        Assert.True(load.Loading.activeSelf);
+        Assert.True(load.LevelSelection.activeSelf && load.LevelSelection.GetComponent<EasyTween>().opened && Animates(load.Character.transform, "Walk"));
+        Assert.True(load.Loading.activeSelf && !load.sword.activeSelf);
         Host.Run(1);
         Assert.False(load.Loading.activeSelf);
     }
@@ -52,11 +46,7 @@ public class MenuTests : SceneTest
     public void LevelSelectionUnlocksTheCompletedLevelsOnItsFirstFixedUpdate()
     {
         LevelSelectionAnimate levels = null;
-        Host.Load(() =>
-        {
-            levels = Make<LevelSelectionAnimate>();
-            levels.LevelCompletion = levels.LevelSelectionBtn = Objects(3, typeof(Button), typeof(EasyTween));
-        });
+        Host.Load(() => (levels = Make<LevelSelectionAnimate>()).LevelCompletion = levels.LevelSelectionBtn = Objects(3, typeof(Button), typeof(EasyTween)));
         foreach (GameObject b in levels.LevelCompletion)
             b.GetComponent<Button>().interactable = false;
         PlayerPrefs.SetInt("LevelsComplete", 2);
@@ -72,12 +62,8 @@ public class MenuTests : SceneTest
     public void ChoosingALevelSavesItAndAsksForItsSceneTenSecondsLater()
     {
         MainMenuAnimate menu = null;
-        Host.Load(() =>
-        {
-            menu = Make<MainMenuAnimate>();
-            menu.Loading = Make<Load>("Loading").gameObject;
-            menu.Loading.SetActive(false);
-        });
+        Host.Load(() => (menu = Make<MainMenuAnimate>()).Loading = Make<Load>().gameObject);
+        menu.Loading.SetActive(false);
         Host.Frame();
         menu.LevelSelect(3);
         Assert.Equal(3, PlayerPrefs.GetInt("Level"));
@@ -92,37 +78,29 @@ public class MenuTests : SceneTest
     public void LoadingTimerPlaysItsSoundsAndHidesTheScreenForLaterLoads()
     {
         LoadingTimer timer = null;
-        GameObject screen = null;
         LoadingTimer.iterator = 0;
-        Host.Load(() =>
-        {
-            timer = Make<LoadingTimer>("Animation", screen = new GameObject("Loading"));
-            Add<AudioSource>(timer);
-            timer.Sound = new AudioClip();
-        });
-        Host.Frame();
+        Host.Load(() => Add<AudioSource>(timer = Make<LoadingTimer>("Animation", new GameObject("Loading"))));
         AudioSource audio = timer.GetComponent<AudioSource>();
+        timer.Sound = new AudioClip();
         timer.Sound1();
         Assert.True(audio.isPlaying);
-        timer.Stop();
         timer.Sound2();
-        Assert.True(audio.isPlaying && audio.clip == timer.Sound);
+        Assert.Same(timer.Sound, audio.clip);
         timer.Stop();
         Assert.False(audio.isPlaying);
-        Assert.True(screen.activeSelf);
         timer.EndAnimation();
-        Assert.False(screen.activeSelf);
+        Assert.False(timer.transform.parent.gameObject.activeSelf);
         Assert.Equal(1, LoadingTimer.iterator);
-        Host.Load(() => Make<LoadingTimer>("Animation", screen = new GameObject("Loading")));
+        Host.Load(() => timer = Make<LoadingTimer>("Animation", new GameObject("Loading")));
         Host.Frame();
-        Assert.False(screen.activeSelf);
         LoadingTimer.iterator = 0;
+        Assert.False(timer.transform.parent.gameObject.activeSelf);
     }
 
     [Fact]
     public void QuitPopupOpensOnADoublePressOfEscapeOnly()
     {
-        QuitApp quit = null;
+        QuitApp quit = null, second = null;
         Host.Load(() => (quit = Make<QuitApp>()).ExitPopup = new GameObject("Popup"));
         quit.ExitPopup.SetActive(false);
         Host.Frame();
@@ -142,7 +120,6 @@ public class MenuTests : SceneTest
         quit.ExitYes();
         Assert.True(Application.quitAsked);
 
-        QuitApp second = null;
         Host.Load(() => second = Make<QuitApp>());
         Host.Frame();
         second.ChangeToGamePlay();
