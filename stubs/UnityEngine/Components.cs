@@ -33,7 +33,6 @@ namespace UnityEngine
     {
         public bool useGravity = true;
         public bool isKinematic;
-        public float mass = 1;
         public Vector3 velocity;
 
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -41,11 +40,9 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
-        // The body's velocity changes as the mode says over one step; nothing moves it.
+        // The body (of mass 1) changes its velocity as the mode says over one step; nothing moves it.
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Force || mode == ForceMode.Impulse)
-                force = force / mass;
             velocity = velocity + (mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.deltaTime : force);
         }
     }
