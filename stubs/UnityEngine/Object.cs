@@ -90,7 +90,7 @@ namespace UnityEngine
         // Awake and OnEnable (or OnDisable) for this object and the children that follow it.
         void Cascade(bool active)
         {
-            foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour m in scripts)
                 if (active) m.Wake(); else m.Sleep();
             foreach (Transform child in transform.children.ToArray())
                 if (child.gameObject.activeSelf)
@@ -98,6 +98,9 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) { return this.tag == tag; }
+
+        // The object's scripts, as they are now.
+        internal MonoBehaviour[] scripts { get { return components.OfType<MonoBehaviour>().ToArray(); } }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
