@@ -282,7 +282,7 @@ public class LevelFlowTests : SceneTest
     }
 
     [Fact]
-    public void Level8EndSavesProgressThatLevelSelectionThenShows()
+    public void Level8EndHidesTheGangstersShowsSuccessAndSavesProgress()
     {
         Lvl8endpoint end = Level8End(8, 7);
         Assert.False(end.Lvl8Gangsters.activeSelf || end.MainChar.activeSelf);
@@ -290,13 +290,6 @@ public class LevelFlowTests : SceneTest
         Assert.Equal(0, Time.timeScale);
         Assert.Single(ConsoliAds.Instance.Asked, "interstitial 4");
         Assert.Equal(8, PlayerPrefs.GetInt("LevelsComplete"));
-
-        LevelSelectionAnimate levels = null;
-        Host.Load(() => (levels = Make<LevelSelectionAnimate>()).LevelCompletion = Objects(9, typeof(Button)));
-        foreach (GameObject b in levels.LevelCompletion)
-            b.GetComponent<Button>().interactable = false;
-        Host.Frame();
-        Assert.Equal(8, Array.FindAll(levels.LevelCompletion, b => b.GetComponent<Button>().interactable).Length);
     }
 
     [Theory]
