@@ -28,12 +28,13 @@ public class CarTriger : MonoBehaviour
     }
 
     /// <summary>
-    /// timeStay adds time for every collider inside and never resets, so the vehicle branch can
-    /// fire after less than 4 s of the vehicle's own stay.
+    /// timeStay adds the vehicle's own time inside and never resets, so the vehicle branch fires
+    /// after 4 s of the vehicle's stay.
     /// </summary>
     private void OnTriggerStay(Collider obj)
     {
-        timeStay += Time.deltaTime;
+        if (obj.CompareTag("Vehicle"))
+            timeStay += Time.deltaTime;
         fill = 0.002f;
         print("p" + timeStay);
 

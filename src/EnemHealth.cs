@@ -71,9 +71,8 @@ public class EnemHealth : MonoBehaviour {
 				this.gameObject.AddComponent<Rigidbody> ();
 				this.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 			}
-			// These fire on every kill while the counts stay at or under the targets, not only on
-			// the last kill.
-			if (Gm.EnemyDefeated <= Gm.LevelEnemies) {
+			// Each fires on every kill once its count of kills is reached.
+			if (Gm.LevelEnemies <= Gm.EnemyDefeated) {
 				AllKilled.Invoke ();
 
 			}

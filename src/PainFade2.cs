@@ -23,14 +23,13 @@ public class PainFade2 : MonoBehaviour
         fadeTexture2.SetPixel(0, 0, color);
         fadeTexture2.Apply();
 
-        // The fade length passed in is not used; DoFadeIn always runs for 2 seconds, then DoFade
-        // runs for 2 more.
+        // DoFadeIn runs for the fade length passed in, then DoFade runs for as long again.
         painFadeObj.layer = 14;
         painFadeObj.AddComponent<GUITexture>();
         painFadeObj.transform.position = new Vector3(0.5f, 0.5f, 1000);
         // The coroutine only reads the texture after its first yield, so assigning it on the next
         // line is still in time.
-        StartCoroutine(DoFadeIn(2, true));
+        StartCoroutine(DoFadeIn(fadeLength, true));
         painFadeObj.GetComponent<GUITexture>().texture = fadeTexture2;
     }
     IEnumerator DoFade(float fadeLength, bool destroyTexture)

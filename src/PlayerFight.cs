@@ -201,8 +201,8 @@ public class PlayerFight : MonoBehaviour
         gameObject.GetComponent<Animator>().SetTrigger("SwordAtt");
         SwordAudio.GetComponent<AudioSource>().Play();
         SwordWeapon.GetComponent<BoxCollider>().enabled = true;
-        // The trail is disabled in both places, so it never shows for the swing.
-        SwordWeapon.GetComponent<TrailRenderer>().enabled = false;
+        // The trail shows for the swing, until SwordFalse turns it off with the collider.
+        SwordWeapon.GetComponent<TrailRenderer>().enabled = true;
 
         StartCoroutine(SwordFalse());
     }
@@ -220,13 +220,11 @@ public class PlayerFight : MonoBehaviour
 
     public void KnifeAim()
     {
-        // The knife flies along the hero's facing before LookAt turns him, so it may not head at
-        // the target.
+        // The knife flies along the hero's facing once LookAt has turned him to the target.
         bult = Instantiate<GameObject>(Knife, RightHand.transform.position, Quaternion.identity);
         bult.SetActive(true);
 
         Rigidbody rb = bult.GetComponent<Rigidbody>();
-        rb.AddForce(transform.forward * 1200);
         // Damage and the hit reaction always go to Enemies[0], the earliest one still in range,
         // whether or not the knife lands.
         if (Enemies.Count != 0)
@@ -235,6 +233,7 @@ public class PlayerFight : MonoBehaviour
             Enemies[0].GetComponent<Animator>().SetTrigger("HitToBody");
             Enemies[0].GetComponent<EnemHealth>().StartCoroutine(Enemies[0].GetComponent<EnemHealth>().EnemyDamage(0.5f));
         }
+        rb.AddForce(transform.forward * 1200);
     }
 
     public void ClimbBuildings()

@@ -32,9 +32,10 @@ public class CombatTests : SceneTest
         Host.Press(KeyCode.L);
         Host.Frame();
         Assert.True(Animates(fight, "KickT") && Animates(fight, "SwordAtt") && fight.SwordAudio.GetComponent<AudioSource>().isPlaying);
-        Assert.True(Box(fight.Hands[0].transform).enabled && Box(fight.SwordWeapon.transform).enabled);
+        TrailRenderer trail = fight.SwordWeapon.GetComponent<TrailRenderer>();
+        Assert.True(Box(fight.Hands[0].transform).enabled && Box(fight.SwordWeapon.transform).enabled && trail.enabled);
         Host.Run(2);
-        Assert.False(Box(fight.Hands[0].transform).enabled || Box(fight.SwordWeapon.transform).enabled);
+        Assert.False(Box(fight.Hands[0].transform).enabled || Box(fight.SwordWeapon.transform).enabled || trail.enabled);
 
         fight.SwitchWeapon();
         fight.SwordUse();
@@ -58,9 +59,11 @@ public class CombatTests : SceneTest
 
         fight.KnifeThrow();
         Meet(fight, enemy.GangsterCollider.transform);
+        enemy.transform.position = new Vector3(10, 0, 0);
         fight.KnifeAim();
         Assert.True(Animates(fight, "KnifeThrow") && Animates(enemy, "HitToBody"));
-        Assert.True(GameObject.Find("Knife(Clone)").GetComponent<Rigidbody>().velocity.z > 0);
+        Vector3 knife = GameObject.Find("Knife(Clone)").GetComponent<Rigidbody>().velocity;
+        Assert.True(Vector3.Distance(new Vector3(1, 0, 0), knife.normalized) < 1e-4f);
         Assert.Equal(0.5f, enemy.EnemyHealthIm.fillAmount);
     }
 
@@ -129,7 +132,8 @@ public class CombatTests : SceneTest
     {
         EnemHealth second = null;
         Fight(() => second = Enemy(fight));
-        fight.Gm.LevelEnemies = enemy.NoKill = second.NoKill = 1;
+        fight.Gm.LevelEnemies = 2;
+        enemy.NoKill = second.NoKill = 1;
         Func<int> killed = Counted(enemy.ThisKilled), all = Counted(enemy.AllKilled), count = Counted(enemy.NoOfKilled);
         Func<int> all2 = Counted(second.AllKilled), count2 = Counted(second.NoOfKilled);
         Meet(fight, enemy.GangsterCollider.transform);
@@ -142,10 +146,10 @@ public class CombatTests : SceneTest
         Assert.Equal(0, killed());
         Host.Run(0.2f);
         Assert.Equal(1, fight.Gm.EnemyDefeated);
-        Assert.Equal(new[] { 1, 1, 1 }, new[] { killed(), all(), count() });
+        Assert.Equal(new[] { 1, 0, 1 }, new[] { killed(), all(), count() });
         second.StartCoroutine(second.EnemyDamage(1));
         Host.Run(2.1f);
-        Assert.Equal(new[] { 0, 1 }, new[] { all2(), count2() });
+        Assert.Equal(new[] { 1, 1 }, new[] { all2(), count2() });
     }
 
     [Fact]

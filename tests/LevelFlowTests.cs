@@ -236,10 +236,12 @@ public class LevelFlowTests : SceneTest
         trigger.car.SetActive(true);
         trigger.Gangster.SetActive(true);
         Rigidbody car = trigger.car.GetComponent<Rigidbody>();
+        Collider player = Tagged("Player");
         for (int i = 0; i < 129; i++)
         {
             Assert.False(car.isKinematic);
             Host.Frame();
+            Host.Stay(Box(trigger), player);
             Host.Stay(Box(trigger), Box(car));
         }
         Assert.True(car.isKinematic && Animates(trigger.Gangster.transform, "walk"));

@@ -98,13 +98,13 @@ public class MovementTests : SceneTest
         Host.Load(() => fade = Make<PainFade2>());
         GUITexture screen = fade.GetComponent<GUITexture>();
         Assert.Equal(Color.black, screen.texture.GetPixel(0, 0));
-        Host.Run(1);
+        Host.Run(1.5f);
         Assert.InRange(screen.color.a, 0.45f, 0.55f);
-        Host.Run(1);
+        Host.Run(1.5f);
         Assert.InRange(screen.color.a, 0.95f, 1);
-        Host.Run(1);
+        Host.Run(1.5f);
         Assert.InRange(screen.color.a, 0.45f, 0.55f);
-        Host.Run(1.1f);
+        Host.Run(1.6f);
         Assert.True(!fade && !screen.texture);
     }
 
