@@ -77,7 +77,7 @@ public class PoliceShooting : MonoBehaviour
 
         Rigidbody rb = bult.GetComponent<Rigidbody>();
 
-        // Force is along this object's forward, not along Alis's facing toward the player.
+        // Force is along this object's forward, which turns with its parent Alis toward the player.
         rb.AddForce(transform.forward * 1200);
         BulletAudio.GetComponent<AudioSource>().Play();
         // Damage is applied as soon as the shot fires, whether or not the bullet hits.

@@ -204,22 +204,23 @@ public class CombatTests : SceneTest
         Fight(() =>
         {
             Add<BoxCollider>(guard = Filled<PoliceShooting>());
-            guard.Alis.AddComponent<NavMeshAgent>().stoppingDistance = 2;
+            (guard.Alis = enemy.gameObject).GetComponent<NavMeshAgent>().stoppingDistance = 2;
             guard.Lvl3MainChar = fight.transform;
             guard.transform.parent = enemy.transform;
         });
         enemy.tag = "En";
-        NavMeshAgent nav = guard.Alis.GetComponent<NavMeshAgent>();
+        NavMeshAgent nav = enemy.GetComponent<NavMeshAgent>();
         Image health = fight.GetComponent<playerhealth>().Health.GetComponent<Image>();
         fight.transform.position = new Vector3(0, 0, 10);
         Meet(guard, fight);
         Host.Frame();
-        Assert.True(Animates(guard.Alis.transform, "EnemyMove"));
-        fight.transform.position = new Vector3(0, 0, 1);
+        Assert.True(Animates(enemy, "EnemyMove"));
+        enemy.transform.position = new Vector3(0, 0, 11);
         Host.Frame();
         Host.Run(1);
-        Assert.True(Animates(guard.Alis.transform, "Shoot") && guard.BulletAudio.GetComponent<AudioSource>().isPlaying);
-        Assert.True(GameObject.Find("bullet(Clone)").activeSelf);
+        Assert.True(Animates(enemy, "Shoot") && guard.BulletAudio.GetComponent<AudioSource>().isPlaying);
+        Vector3 shot = GameObject.Find("bullet(Clone)").GetComponent<Rigidbody>().velocity;
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -1), shot.normalized) < 1e-4f);
         Assert.Equal(0.99f, health.fillAmount, 5);
         Host.Run(1.1f);
         Assert.Equal(0.98f, health.fillAmount, 5);

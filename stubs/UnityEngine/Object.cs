@@ -218,23 +218,42 @@ namespace UnityEngine
         }
     }
 
+    // Keeps its place and turn relative to its parent, as in Unity; position and rotation are in
+    // the world's terms, so a child moves and turns with its parent.
     public class Transform : Component
     {
-        public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        Vector3 localPosition;
+        Quaternion localRotation = Quaternion.identity;
         internal List<Transform> children = new List<Transform>();
         Transform parentTransform;
 
+        public Vector3 position
+        {
+            get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
+            set { localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return parent == null ? localRotation : parent.rotation * localRotation; }
+            set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
+        }
+
+        // A new parent keeps the object where it is in the world.
         public Transform parent
         {
             get { return parentTransform; }
             set
             {
+                Vector3 p = position;
+                Quaternion r = rotation;
                 if (parentTransform != null)
                     parentTransform.children.Remove(this);
                 parentTransform = value;
                 if (value != null)
                     value.children.Add(this);
+                position = p;
+                rotation = r;
             }
         }
 

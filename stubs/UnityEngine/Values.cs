@@ -73,6 +73,8 @@ namespace UnityEngine
             return v + q.w * t + Vector3.Cross(u, t);
         }
 
+        public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+
         static Quaternion Turn(float ax, float ay, float az, float degrees)
         {
             double half = degrees * Math.PI / 360;
