@@ -62,8 +62,7 @@ public class CombatTests : SceneTest
         enemy.transform.position = new Vector3(10, 0, 0);
         fight.KnifeAim();
         Assert.True(Animates(fight, "KnifeThrow") && Animates(enemy, "HitToBody"));
-        Vector3 knife = GameObject.Find("Knife(Clone)").GetComponent<Rigidbody>().velocity;
-        Assert.True(Vector3.Distance(new Vector3(1, 0, 0), knife.normalized) < 1e-4f);
+        Assert.True(Along(GameObject.Find("Knife(Clone)").GetComponent<Rigidbody>().velocity, new Vector3(1, 0, 0)));
         Assert.Equal(0.5f, enemy.EnemyHealthIm.fillAmount);
     }
 
@@ -219,8 +218,7 @@ public class CombatTests : SceneTest
         Host.Frame();
         Host.Run(1);
         Assert.True(Animates(enemy, "Shoot") && guard.BulletAudio.GetComponent<AudioSource>().isPlaying);
-        Vector3 shot = GameObject.Find("bullet(Clone)").GetComponent<Rigidbody>().velocity;
-        Assert.True(Vector3.Distance(new Vector3(0, 0, -1), shot.normalized) < 1e-4f);
+        Assert.True(Along(GameObject.Find("bullet(Clone)").GetComponent<Rigidbody>().velocity, new Vector3(0, 0, -1)));
         Assert.Equal(0.99f, health.fillAmount, 5);
         Host.Run(1.1f);
         Assert.Equal(0.98f, health.fillAmount, 5);

@@ -132,6 +132,6 @@ public class DialogueTests : SceneTest
         Assert.False(Box(talk).enabled || talk.LeftAnalog.enabled);
         talk.Boss.transform.position = new Vector3(10, 0, 0);
         Host.Frame();
-        Assert.True(Vector3.Distance(new Vector3(1, 0, 0), talk.MainChar.transform.forward) < 1e-4f);
+        Assert.True(Along(talk.MainChar.transform.forward, new Vector3(1, 0, 0)));
     }
 }

@@ -212,7 +212,7 @@ public class LevelFlowTests : SceneTest
         Meet(box, zone);
         Assert.Null(box.PickObjectsObject.GetComponent<PickObjects>().PickedObject);
         Assert.True(box.GetComponent<Rigidbody>().isKinematic);
-        Assert.True(Vector3.Distance(Vector3.up, box.transform.rotation * Vector3.up) < 1e-4f);
+        Assert.True(Along(box.transform.rotation * Vector3.up, Vector3.up));
         Assert.Equal("UntaggedUntagged", box.tag + zone.tag);
         Assert.Null(zone.GetComponent<bl_MiniMapItem>());
         Assert.Equal(1, gm.BoxesDelivered);

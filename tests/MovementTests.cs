@@ -61,7 +61,7 @@ public class MovementTests : SceneTest
         Host.Frame();
         Assert.False(fly.fly || orbit.enabled);
         Assert.True(fly.GetComponent<vTopDownController>().enabled && Box(fly).enabled && body.useGravity);
-        Assert.True(Vector3.Distance(Vector3.up, fly.transform.rotation * Vector3.up) < 1e-4f);
+        Assert.True(Along(fly.transform.rotation * Vector3.up, Vector3.up));
         Assert.Equal(1, orbit.yCamOffset);
     }
 

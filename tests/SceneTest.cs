@@ -109,6 +109,7 @@ public abstract class SceneTest
     protected static Collider Box(Component c) { return c.GetComponent<BoxCollider>(); }
     protected static void Meet(Component a, Component b) { Host.Meet(Box(a), Box(b)); }
     protected static bool Animates(Component c, string parameter) { return c.GetComponent<Animator>().GetBool(parameter); }
+    protected static bool Along(Vector3 v, Vector3 direction) { return Vector3.Distance(direction, v.normalized) < 1e-4f; }
 
     // How many times the event has fired since this call.
     protected static Func<int> Counted(UnityEvent e)
