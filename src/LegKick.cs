@@ -13,12 +13,12 @@ public class LegKick : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider obj) {
 		if (obj.tag == "En" || obj.tag == "Police" || obj.tag == "Boss") {
-			// Always hits the first listed enemy, not necessarily the one touched.
-			if (PlayerFight.GetComponentInChildren<PlayerFight>().Enemies.Count > 0) {
+			// Hits the enemy touched, whose child the hit volume is, while it is listed.
+			if (PlayerFight.GetComponentInChildren<PlayerFight>().Enemies.Contains (obj.transform.parent.gameObject)) {
 				PlayerFight.transform.LookAt (obj.transform);
-				PlayerFight.GetComponent<PlayerFight> ().Enemies [0].GetComponent<Animator> ().SetTrigger ("HitHard");
+				obj.transform.parent.GetComponent<Animator> ().SetTrigger ("HitHard");
 				// Each kick removes 0.1 of the bar, so a full bar takes ten kicks.
-				PlayerFight.GetComponent<PlayerFight> ().Enemies [0].GetComponent<EnemHealth> ().StartCoroutine (PlayerFight.GetComponent<PlayerFight> ().Enemies [0].GetComponent<EnemHealth> ().EnemyDamage (0.1f));
+				obj.transform.parent.GetComponent<EnemHealth> ().StartCoroutine (obj.transform.parent.GetComponent<EnemHealth> ().EnemyDamage (0.1f));
 			}
 		}
 	}

@@ -102,13 +102,14 @@ public class PlayerFight : MonoBehaviour
     {
 
         // Hand colliders stay on for 2 seconds so hits during the animation register; a second
-        // punch starts another timer.
+        // punch starts the timer again, by name so the first one stops.
         gameObject.GetComponent<Animator>().SetTrigger("KickT");
         foreach (GameObject g in Hands)
         {
             g.GetComponent<BoxCollider>().enabled = true;
         }
-        StartCoroutine(HandFalse());
+        StopCoroutine("HandFalse");
+        StartCoroutine("HandFalse");
     }
     IEnumerator HandFalse()
     {
@@ -121,10 +122,11 @@ public class PlayerFight : MonoBehaviour
 
     public void SwitchWeapon()
     {
-        // Switching stays locked until SwordUse runs and re-enables the button.
-        SwitchBtn.interactable = false;
+        // Switching stays locked until SwordUse runs and re-enables the button; while crouching
+        // nothing switches, so the button stays free.
+        SwitchBtn.interactable = gameObject.GetComponent<vThirdPersonMotor>().crouch;
 
-        // Nothing changes while crouching, and Weapon is only flipped when a branch runs.
+        // Weapon is only flipped when a branch runs.
         if ((Weapon) && (gameObject.GetComponent<vThirdPersonMotor>().crouch == false))
         {
 
@@ -184,7 +186,8 @@ public class PlayerFight : MonoBehaviour
             g.GetComponent<BoxCollider>().enabled = true;
         }
         SpecialMoveBtn.gameObject.SetActive(false);
-        StartCoroutine(LeftLegFalse());
+        StopCoroutine("LeftLegFalse");
+        StartCoroutine("LeftLegFalse");
     }
     IEnumerator LeftLegFalse()
     {
@@ -204,7 +207,8 @@ public class PlayerFight : MonoBehaviour
         // The trail shows for the swing, until SwordFalse turns it off with the collider.
         SwordWeapon.GetComponent<TrailRenderer>().enabled = true;
 
-        StartCoroutine(SwordFalse());
+        StopCoroutine("SwordFalse");
+        StartCoroutine("SwordFalse");
     }
     IEnumerator SwordFalse()
     {

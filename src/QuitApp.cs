@@ -13,11 +13,16 @@ public class QuitApp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Only the first instance is kept across scene loads.
+        // Only the first instance is kept across scene loads; a later one, from the scene loaded
+        // again, goes.
         if (!instance)
         {
             instance = this;
             DontDestroyOnLoad(this);
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
 

@@ -34,7 +34,8 @@ public class playerhealth : MonoBehaviour
             hud.damageImage.enabled = true;
             hud.damaged = true;
         }
-        if (Health.GetComponent<Image>().fillAmount <= 0)
+        // Death runs once: a later hit finds PlayerDied set.
+        if (Health.GetComponent<Image>().fillAmount <= 0 && !PlayerDied)
         {
             transform.gameObject.GetComponent<Animator>().SetTrigger("DeathPl");
             foreach (GameObject Enem in PlayerFight.GetComponent<PlayerFight>().Enemies)

@@ -20,14 +20,13 @@ public class playerpunch : MonoBehaviour
     private void OnTriggerEnter(Collider obj) {
         if (obj.tag == "En" || obj.tag == "Police" || obj.tag == "Boss")
         {
-            // An empty list skips the hit, so Enemies[0] is never read out of range.
-            if (PlayerFight.GetComponentInChildren<PlayerFight>().Enemies.Count != 0)
+            // The hit volume is the enemy's child; only a listed enemy is hit, and it is the one struck.
+            if (PlayerFight.GetComponentInChildren<PlayerFight>().Enemies.Contains(obj.transform.parent.gameObject))
             {
                 PlayerFight.transform.LookAt(obj.transform);
 
-                // The reaction and damage go to Enemies[0], not to the collider that entered.
-                PlayerFight.GetComponent<PlayerFight>().Enemies[0].GetComponent<Animator>().SetTrigger("HitToBody");
-                PlayerFight.GetComponent<PlayerFight>().Enemies[0].GetComponent<EnemHealth>().StartCoroutine(PlayerFight.GetComponent<PlayerFight>().Enemies[0].GetComponent<EnemHealth>().EnemyDamage(0.05f));
+                obj.transform.parent.GetComponent<Animator>().SetTrigger("HitToBody");
+                obj.transform.parent.GetComponent<EnemHealth>().StartCoroutine(obj.transform.parent.GetComponent<EnemHealth>().EnemyDamage(0.05f));
             }
         }
     }

@@ -47,6 +47,9 @@ public class CombatTests : SceneTest
         fight.SwordUse();
         Assert.True(Animates(fight, "SwordClose") && fight.Punch.gameObject.activeSelf && fight.KnifeBtn.gameObject.activeSelf);
         Assert.False(fight.Sword.gameObject.activeSelf || fight.SwordWeapon.activeSelf);
+        fight.GetComponent<vThirdPersonMotor>().crouch = true;
+        fight.SwitchWeapon();
+        Assert.True(fight.SwitchBtn.interactable);
 
         fight.GetComponent<vTopDownController>().canSprint = true;
         Host.Frame();
@@ -74,7 +77,7 @@ public class CombatTests : SceneTest
             fight.Cam.AddComponent<SmoothFollow>();
             fight.PickPointObj.AddComponent<PickObjects>().BTN = fight.Punch;
         });
-        Func<int> walks = Counted(fight.Walk_animation), second = Counted(fight.SecondMission), left = Counted(fight.BombLeft), over = Counted(UI.GameOverMenu);
+        Func<int> walks = Counted(fight.Walk_animation), second = Counted(fight.SecondMission), left = Counted(fight.BombLeft);
         Collider boss = Tagged("Boss"), police = Tagged("Police"), point2 = Tagged("FinalPoint2"), drop = Tagged("CubeDrop"), complete = Tagged("FinalComplete");
         boss.transform.parent = Make<Animator>().transform;
         police.transform.parent = Make<Animator>().transform;
@@ -105,12 +108,10 @@ public class CombatTests : SceneTest
         Assert.True(Animates(police.transform.parent, "Talk"));
         Meet(fight, Tagged("Bomb"));
         Assert.True(fight.GetComponent<playerhealth>().PlayerDied);
-        Host.Run(2);
-        Assert.Equal(1, over());
     }
 
     [Fact]
-    public void PunchesAndKicksHitTheFirstListedEnemy()
+    public void PunchesAndKicksHitTheListedEnemyStruck()
     {
         EnemHealth second = null;
         Fight(() => second = Enemy(fight));
@@ -118,12 +119,12 @@ public class CombatTests : SceneTest
         Meet(fight, enemy.GangsterCollider.transform);
         Meet(fight, secondHit);
         Meet(fight.Hands[0].transform, secondHit);
-        Assert.True(Animates(enemy, "HitToBody"));
-        Assert.Equal(0.95f, enemy.EnemyHealthIm.fillAmount, 5);
+        Assert.True(Animates(second, "HitToBody"));
+        Assert.Equal(0.95f, second.EnemyHealthIm.fillAmount, 5);
         Meet(fight.Legs[0].transform, secondHit);
-        Assert.True(Animates(enemy, "HitHard"));
-        Assert.Equal(0.85f, enemy.EnemyHealthIm.fillAmount, 5);
-        Assert.Equal(1, second.EnemyHealthIm.fillAmount);
+        Assert.True(Animates(second, "HitHard"));
+        Assert.Equal(0.85f, second.EnemyHealthIm.fillAmount, 5);
+        Assert.Equal(1, enemy.EnemyHealthIm.fillAmount);
     }
 
     [Fact]

@@ -122,10 +122,11 @@ public class MenuTests : SceneTest
 
         Host.Load(() => second = Make<QuitApp>());
         Host.Frame();
-        second.ChangeToGamePlay();
+        Assert.False(second);
+        quit.ChangeToGamePlay();
         Host.Frame();
         Assert.Equal("GamePlay", Host.SceneAsked);
-        Assert.True(quit && !second);
+        Assert.True(quit);
     }
 
     [Fact]

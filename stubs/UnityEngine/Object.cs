@@ -323,10 +323,15 @@ namespace UnityEngine
             return r;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value)
+        // Started by name, a coroutine can be stopped by that name.
+        public Coroutine StartCoroutine(string methodName, params object[] value)
         {
-            return StartCoroutine((IEnumerator)Host.Call(this, methodName, value));
+            Coroutine r = StartCoroutine((IEnumerator)Host.Call(this, methodName, value));
+            if (r != null)
+                r.method = methodName;
+            return r;
         }
+        public void StopCoroutine(string methodName) { Host.routines.RemoveAll(r => r.owner == this && r.method == methodName); }
 
         public void Invoke(string methodName, float time)
         {
@@ -342,6 +347,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string method;
         internal int frame;
         internal double at;
 
