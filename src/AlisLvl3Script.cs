@@ -21,7 +21,7 @@ public class AlisLvl3Script : MonoBehaviour
 
     float maxvalue = 1;
 
-    bool Finished = true;
+    bool StopOnDeath = true;
     // Start is called before the first frame update
     void Start()
     {
@@ -60,12 +60,12 @@ public class AlisLvl3Script : MonoBehaviour
 
 
 
-        // Finished makes NavStop run only once after the player dies.
+        // StopOnDeath makes NavStop run only once after the player dies.
         if (Lvl3MainChar.gameObject.GetComponent<playerhealth>() != null )
         {
-            if(Lvl3MainChar.gameObject.GetComponent<playerhealth>().PlayerDied == true && Finished == true)
+            if(Lvl3MainChar.gameObject.GetComponent<playerhealth>().PlayerDied == true && StopOnDeath == true)
             {
-                Finished = false;
+                StopOnDeath = false;
                 NavStop();
             }
         }

@@ -25,10 +25,10 @@ public class BombTimer : MonoBehaviour {
 		if (Level_clockTime > 0) {
 			Level_clockTime -= Time.deltaTime;
 		}
-		// Despite the names, this is seconds and minutes: 125 gives "02:05".
-		int minutes = (int)Level_clockTime % 60;
-		int hours = (int)Level_clockTime / 60;
-		timerText.text = hours.ToString ("00") + ":" + minutes.ToString ("00");
+		// 125 seconds show as "02:05".
+		int seconds = (int)Level_clockTime % 60;
+		int minutes = (int)Level_clockTime / 60;
+		timerText.text = minutes.ToString ("00") + ":" + seconds.ToString ("00");
 	}
 	void Update()
 	{

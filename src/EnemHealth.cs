@@ -16,7 +16,7 @@ public class EnemHealth : MonoBehaviour {
 	public Image EnemyHealthIm;
 	Animator anim;
 	bool canshow = true;
-	bool EnemyDead =true;
+	bool CanDie =true;
 	public GameObject DeathNotify;
 	public GameObject GangsterCollider;
 	public GameManager Gm;
@@ -37,11 +37,11 @@ public class EnemHealth : MonoBehaviour {
 	public IEnumerator EnemyDamage (float hamount)
 	{
 		EnemyHealthIm.GetComponent<Image> ().fillAmount -= hamount;
-		// Clamping makes the bar hit exactly 0; EnemyDead stops repeat kills until EnemyDeathWait
-		// resets it.
-		if (EnemyHealthIm.GetComponent<Image> ().fillAmount == 0 && EnemyDead == true) {
+		// Clamping makes the bar hit exactly 0; CanDie stops repeat kills until EnemyDeathWait
+		// sets it again.
+		if (EnemyHealthIm.GetComponent<Image> ().fillAmount == 0 && CanDie == true) {
 			EnemyHealthIm.GetComponent<Image> ().enabled = false;
-			EnemyDead = false;
+			CanDie = false;
 			DeathNotify.GetComponent<BoxCollider> ().enabled = false;
 			this.gameObject.GetComponent<Animator> ().SetBool ("Death", true);
 			foreach (GameObject hi in PunchingWays) {
@@ -85,7 +85,7 @@ public class EnemHealth : MonoBehaviour {
 	}
 	IEnumerator EnemyDeathWait () { 
 		yield return new WaitForSeconds (2);
-		EnemyDead = true;
+		CanDie = true;
 	}
 	[System.Serializable]
 	public class TriggerEvent : UnityEvent { }

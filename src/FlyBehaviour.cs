@@ -122,12 +122,12 @@ public class FlyBehaviour : GenericBehaviour
     void FlyManagement(float horizontal, float vertical)
     {
 
-       Vector3 rotating = Rotating(horizontal, vertical);
+       Vector3 direction = Rotating(horizontal, vertical);
         if (fly)
         {
             // Acceleration mode ignores mass. With flySpeed 4 the force is 400 units/s², or 800
             // while sprinting.
-            rbody.AddForce(rotating * flySpeed * 100 * (behaviourManager.isSprinting() ? sprintFactor : 1), ForceMode.Acceleration);
+            rbody.AddForce(direction * flySpeed * 100 * (behaviourManager.isSprinting() ? sprintFactor : 1), ForceMode.Acceleration);
         }
 
     }

@@ -56,8 +56,8 @@ public class PlayerFight : MonoBehaviour
 
 
 
-    bool Weapon = true;
-    bool SwordActive = true;
+    bool SwordSheathed = true;
+    bool SwordHidden = true;
     void Start()
     {
         Gm = GameObject.Find("GameManager").GetComponent<GameManager>();
@@ -126,8 +126,8 @@ public class PlayerFight : MonoBehaviour
         // nothing switches, so the button stays free.
         SwitchBtn.interactable = gameObject.GetComponent<vThirdPersonMotor>().crouch;
 
-        // Weapon is only flipped when a branch runs.
-        if ((Weapon) && (gameObject.GetComponent<vThirdPersonMotor>().crouch == false))
+        // SwordSheathed is only flipped when a branch runs.
+        if ((SwordSheathed) && (gameObject.GetComponent<vThirdPersonMotor>().crouch == false))
         {
 
 
@@ -136,7 +136,7 @@ public class PlayerFight : MonoBehaviour
             Sword.gameObject.SetActive(true);
             KnifeBtn.gameObject.SetActive(false);
             Punch.gameObject.SetActive(false);
-            Weapon = false;
+            SwordSheathed = false;
 
 
 
@@ -151,7 +151,7 @@ public class PlayerFight : MonoBehaviour
             KnifeBtn.gameObject.SetActive(true);
             Sword.gameObject.SetActive(false);
             Punch.gameObject.SetActive(true);
-            Weapon = true;
+            SwordSheathed = true;
 
 
         }
@@ -165,15 +165,15 @@ public class PlayerFight : MonoBehaviour
 
         // Each call flips the sword model, so calls must pair with SwordOpen and SwordClose to
         // stay in step.
-        if (SwordActive)
+        if (SwordHidden)
         {
             SwordWeapon.SetActive(true);
-            SwordActive = false;
+            SwordHidden = false;
         }
         else
         {
             SwordWeapon.SetActive(false);
-            SwordActive = true;
+            SwordHidden = true;
         }
     }
 

@@ -23,7 +23,7 @@ public class PoliceShooting : MonoBehaviour
     GameObject bult;
     public bool NotDead = true;
     float maxvalue = 1f;
-    bool Finished = true;
+    bool StopOnDeath = true;
     bool PoliceShoot = true;
     void Start()
     {
@@ -60,10 +60,10 @@ public class PoliceShooting : MonoBehaviour
             caught = false;
             nav.Stop();
         }
-        // Finished makes the stop run once after the player dies.
-        if ((Lvl3MainChar.gameObject.GetComponent<playerhealth>().PlayerDied)&&(Finished))
+        // StopOnDeath makes the stop run once after the player dies.
+        if ((Lvl3MainChar.gameObject.GetComponent<playerhealth>().PlayerDied)&&(StopOnDeath))
         {
-            Finished = false;
+            StopOnDeath = false;
             caught = false;
             NavStop();
         }

@@ -22,7 +22,7 @@ public class Policescript : MonoBehaviour
     Rigidbody rb;
     public GameObject PBStartPoint;
     public float speed1;
-    bool pause;
+    bool shooting;
     bool weaponcooled = true;
     AudioSource audiosource;
     public AudioClip shootsound;
@@ -30,7 +30,7 @@ public class Policescript : MonoBehaviour
     GameObject bult;
     void Start()
     {
-        pause = false;
+        shooting = false;
         nav = Police.GetComponent<NavMeshAgent>();
 
         audiosource = GetComponent<AudioSource>();
@@ -53,8 +53,8 @@ public class Policescript : MonoBehaviour
 
                 Police.GetComponent<Animator>().SetBool("policemove", false);
 
-                // Shoots1 sets pause at once, so only one shooting cycle runs at a time.
-                if (pause == false)
+                // Shoots1 sets shooting at once, so only one shooting cycle runs at a time.
+                if (shooting == false)
                 {
                     if (Police.GetComponent<policehealth>().shot == true)
                     {
@@ -85,7 +85,7 @@ public class Policescript : MonoBehaviour
 
     IEnumerator Shoots1(float cooldown)
     {
-        pause = true;
+        shooting = true;
         Police.GetComponent<Animator>().SetBool("shoot2", true);
         yield return new WaitForSeconds(0.5f);
 
@@ -98,7 +98,7 @@ public class Policescript : MonoBehaviour
         // One cycle lasts 0.5 seconds of windup plus the cooldown, 2.5 seconds in total with the
         // value used above.
         yield return new WaitForSeconds(cooldown);
-        pause = false;
+        shooting = false;
     }
 
 
