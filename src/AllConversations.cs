@@ -8,7 +8,7 @@ public class AllConversations : MonoBehaviour {
 	/// <summary>
 	/// Static, so Start resets it; every instance shares one index.
 	/// </summary>
-	static int i = 0;
+	static int line = 0;
 	public GameObject Character;
 	public string[] Conversation;
 	public Text Convo;
@@ -17,10 +17,10 @@ public class AllConversations : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () { 
-		i = 0;
+		line = 0;
 		// Shows the first line, so Conversation must hold at least one entry.
-		Convo.text = Conversation[i];
-		i++;
+		Convo.text = Conversation[line];
+		line++;
 	}
 	
 	// Update is called once per frame
@@ -30,9 +30,9 @@ public class AllConversations : MonoBehaviour {
 	public void next()
 	{
 		// After the last line each further call fires Finish_Convo again.
-		if (i != Conversation.Length) {
-			Convo.text = Conversation [i];
-			i++;
+		if (line != Conversation.Length) {
+			Convo.text = Conversation [line];
+			line++;
 		} else
 			{
 			// Character is optional; when set it needs an Animator with a Begging parameter.

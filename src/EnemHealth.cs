@@ -44,8 +44,8 @@ public class EnemHealth : MonoBehaviour {
 			CanDie = false;
 			DeathNotify.GetComponent<BoxCollider> ().enabled = false;
 			this.gameObject.GetComponent<Animator> ().SetBool ("Death", true);
-			foreach (GameObject hi in PunchingWays) {
-				hi.GetComponent<BoxCollider> ().enabled = false;
+			foreach (GameObject way in PunchingWays) {
+				way.GetComponent<BoxCollider> ().enabled = false;
 			}
 			// Removed so kicks no longer target this enemy.
 			PlayerFighting.GetComponent<PlayerFight> ().Enemies.Remove(this.gameObject);

@@ -36,7 +36,7 @@ public class GameManager : MonoBehaviour {
 		EnemyDefeated++;
 		// Same win test in all three increments; keep them matching.
 		if (AllKilledComplete == true && EnemyDefeated >= LevelEnemies && MissionsCompleted >= MissionsTotal && TotalBoxes == BoxesDelivered) {
-			StartCoroutine (LEVELDONE ());
+			StartCoroutine (LevelDone ());
 		}
 	}
 	public void GameOverIncrement ()
@@ -51,17 +51,17 @@ public class GameManager : MonoBehaviour {
 	{
 		BoxesDelivered++;
 		if (AllKilledComplete == true && EnemyDefeated >= LevelEnemies && MissionsCompleted >= MissionsTotal && TotalBoxes == BoxesDelivered) {
-			StartCoroutine (LEVELDONE ());
+			StartCoroutine (LevelDone ());
 		}
 	}
 	public void MissionIncrement ()
 	{
 		MissionsCompleted++;
 		if (AllKilledComplete == true && EnemyDefeated >= LevelEnemies && MissionsCompleted >= MissionsTotal && TotalBoxes == BoxesDelivered) {
-			StartCoroutine (LEVELDONE ());
+			StartCoroutine (LevelDone ());
 		}
 	}
-	IEnumerator LEVELDONE ()
+	IEnumerator LevelDone ()
 	{
 		yield return new WaitForSeconds (1);
 		UI.Winner.GetComponent<EasyTween> ().OpenCloseObjectAnimation ();

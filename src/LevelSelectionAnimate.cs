@@ -15,18 +15,18 @@ public class LevelSelectionAnimate : MonoBehaviour
     }
     public void LevelSelectionAnimation()
     {
-        foreach (GameObject hi in LevelSelectionBtn)
+        foreach (GameObject btn in LevelSelectionBtn)
         {
-            hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+            btn.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         }
     }
     void FixedUpdate()
     {
         if (LevelUpdate == true)
         {
-            int hi = PlayerPrefs.GetInt("LevelsComplete");
+            int levelsComplete = PlayerPrefs.GetInt("LevelsComplete");
             // LevelCompletion needs at least LevelsComplete entries or this throws.
-            for (int i = 0; i < hi; i++)
+            for (int i = 0; i < levelsComplete; i++)
             {
                 LevelCompletion[i].GetComponent<Button>().interactable = true;
             }

@@ -17,9 +17,9 @@ public class MainMenuAnimate : MonoBehaviour
         // Starter makes the intro tween run only once per instance.
         if (Starter)
         {
-            foreach (GameObject hi in MainMenuBtn)
+            foreach (GameObject btn in MainMenuBtn)
             {
-                hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+                btn.GetComponent<EasyTween>().OpenCloseObjectAnimation();
             }
             Starter = false;
         }
@@ -27,20 +27,20 @@ public class MainMenuAnimate : MonoBehaviour
 
     public void MainMenuAnimation()
     {
-        foreach (GameObject hi in MainMenuBtn)
+        foreach (GameObject btn in MainMenuBtn)
         {
-            hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+            btn.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         }
     }
     public void PlayGame()
     {
-        foreach (GameObject hi in MainMenuBtn)
+        foreach (GameObject btn in MainMenuBtn)
         {
             // Buttons stay disabled during the 4-second exit tween so they can't be pressed twice.
-            hi.GetComponent<EasyTween>().OpenCloseObjectAnimation();
-                  if (hi.gameObject.GetComponent<Button>() != null)
+            btn.GetComponent<EasyTween>().OpenCloseObjectAnimation();
+                  if (btn.gameObject.GetComponent<Button>() != null)
             {
-                hi.gameObject.GetComponent<Button>().interactable = false;
+                btn.gameObject.GetComponent<Button>().interactable = false;
             }
         }
         StartCoroutine(PlayGameWait());
@@ -48,11 +48,11 @@ public class MainMenuAnimate : MonoBehaviour
     IEnumerator PlayGameWait()
     {
         yield return new WaitForSeconds(4);
-        foreach (GameObject hi in MainMenuBtn)
+        foreach (GameObject btn in MainMenuBtn)
         {
-            if (hi.gameObject.GetComponent<Button>() != null)
+            if (btn.gameObject.GetComponent<Button>() != null)
             {
-                hi.gameObject.GetComponent<Button>().interactable = true;
+                btn.gameObject.GetComponent<Button>().interactable = true;
             }
         }
         // Set before activation, since Load reads PlayPress in OnEnable.

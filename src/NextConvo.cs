@@ -13,11 +13,11 @@ public class NextConvo : MonoBehaviour
     /// Each scene has its own line counter, so scenes progress independently. No counter is ever
     /// reset, so each scene plays once per instance.
     /// </summary>
-    int temp = 0;
-    int tem = 0;
-    int tem1 = 0;
-    int tem3 = 0;
-    int tem4 = 0;
+    int scene1Line = 0;
+    int scene2Line = 0;
+    int scene3Line = 0;
+    int scene5Line = 0;
+    int scene4Line = 0;
 
     public GameObject cutscenecamera3;
     public GameObject Scene3Gangster;
@@ -114,7 +114,7 @@ public class NextConvo : MonoBehaviour
             case 1:
                 // Scene 1 shows Convo[0] to Convo[3], and the fifth press ends it. Convo needs at
                 // least 4 entries, or indexing throws.
-                if (temp == 4)
+                if (scene1Line == 4)
                 {
                     scenetext.SetActive(false);
                     // Deactivating this object also stops any typing coroutine still running from
@@ -144,16 +144,16 @@ public class NextConvo : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[temp], .01f));
+                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[scene1Line], .01f));
 
-                    temp++;
+                    scene1Line++;
                 }
                 break;
 
                 //level2 cutscene
             case 2:
                 // Scene 2 shows three lines, and the fourth press ends it.
-                if (tem == 3)
+                if (scene2Line == 3)
                 {
                     scenetext.SetActive(false);
                     gameObject.SetActive(false);
@@ -192,16 +192,16 @@ public class NextConvo : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[tem], .01f));
+                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[scene2Line], .01f));
 
-                    tem++;
+                    scene2Line++;
                 }
                 break;
 
             //level2 end/incomplete
             case 3:
                 // Scene 3 shows three lines. Its ending marks success and unlocks the next level.
-                if (tem1 == 3)
+                if (scene3Line == 3)
                 {
                     scenetext.SetActive(false);
                     gameObject.SetActive(false);
@@ -228,17 +228,17 @@ public class NextConvo : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[tem1], .01f));
+                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[scene3Line], .01f));
 
-                    tem1++;
+                    scene3Line++;
                 }
                 break;
 
             case 4:
-                print("Temp4 = " + tem4);
+                print("Temp4 = " + scene4Line);
 
                 // Scene 4 shows two lines, and the third press ends it.
-                if (tem4 == 2)
+                if (scene4Line == 2)
                 {
                     scenetext.SetActive(false);
                     gameObject.SetActive(false);
@@ -260,9 +260,9 @@ public class NextConvo : MonoBehaviour
                 else
                 {
                     print("here");
-                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[tem4], .01f));
+                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[scene4Line], .01f));
 
-                    tem4++;
+                    scene4Line++;
                 }
                 break;
             //scene4ends
@@ -270,8 +270,8 @@ public class NextConvo : MonoBehaviour
 
 
             case 5:
-                // Scene 5 uses tem3 and shows two lines before ending.
-                if (tem3 == 2)
+                // Scene 5 shows two lines before ending.
+                if (scene5Line == 2)
                 {
                     scenetext.SetActive(false);
                     gameObject.SetActive(false);
@@ -291,9 +291,9 @@ public class NextConvo : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[tem3], .01f));
+                    StartCoroutine(textobj.GetComponent<WriteMyText>().writetheText(textobj.GetComponent<Text>(), Convo[scene5Line], .01f));
 
-                    tem3++;
+                    scene5Line++;
                 }
                 break;
         }

@@ -19,9 +19,9 @@ public class PainFade2 : MonoBehaviour
     }
     public void FadeIn(Color color, float fadeLength)
     {
-        Texture2D fadeTexture2 = new Texture2D(1, 1);
-        fadeTexture2.SetPixel(0, 0, color);
-        fadeTexture2.Apply();
+        Texture2D fadeTexture = new Texture2D(1, 1);
+        fadeTexture.SetPixel(0, 0, color);
+        fadeTexture.Apply();
 
         // DoFadeIn runs for the fade length passed in, then DoFade runs for as long again.
         painFadeObj.layer = 14;
@@ -30,7 +30,7 @@ public class PainFade2 : MonoBehaviour
         // The coroutine only reads the texture after its first yield, so assigning it on the next
         // line is still in time.
         StartCoroutine(DoFadeIn(fadeLength, true));
-        painFadeObj.GetComponent<GUITexture>().texture = fadeTexture2;
+        painFadeObj.GetComponent<GUITexture>().texture = fadeTexture;
     }
     IEnumerator DoFade(float fadeLength, bool destroyTexture)
     {

@@ -48,12 +48,12 @@ public class PlayAnimationScript : MonoBehaviour {
 	/// </summary>
 	public void Fall(bool act){
 		if (isrigid) {
-			foreach(var xx in transform.GetComponentsInChildren<Collider>()){
-				xx.isTrigger = act;
+			foreach(var col in transform.GetComponentsInChildren<Collider>()){
+				col.isTrigger = act;
 			}
 
-			foreach(var xx in transform.GetComponentsInChildren<Rigidbody>()){
-				xx.isKinematic = act;
+			foreach(var rb in transform.GetComponentsInChildren<Rigidbody>()){
+				rb.isKinematic = act;
 			}
 			animator.enabled = act;
 		} else {

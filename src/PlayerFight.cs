@@ -26,7 +26,7 @@ public class PlayerFight : MonoBehaviour
 
     public GameObject DummyCharacter;
 
-    GameObject bult;
+    GameObject thrownKnife;
 
     public GameObject RightHand;
 
@@ -225,10 +225,10 @@ public class PlayerFight : MonoBehaviour
     public void KnifeAim()
     {
         // The knife flies along the hero's facing once LookAt has turned him to the target.
-        bult = Instantiate<GameObject>(Knife, RightHand.transform.position, Quaternion.identity);
-        bult.SetActive(true);
+        thrownKnife = Instantiate<GameObject>(Knife, RightHand.transform.position, Quaternion.identity);
+        thrownKnife.SetActive(true);
 
-        Rigidbody rb = bult.GetComponent<Rigidbody>();
+        Rigidbody rb = thrownKnife.GetComponent<Rigidbody>();
         // Damage and the hit reaction always go to Enemies[0], the earliest one still in range,
         // whether or not the knife lands.
         if (Enemies.Count != 0)

@@ -20,7 +20,7 @@ public class PoliceShooting : MonoBehaviour
     public GameObject Alis;
     public GameObject BulletAudio;
 
-    GameObject bult;
+    GameObject firedBullet;
     public bool NotDead = true;
     float maxvalue = 1f;
     bool StopOnDeath = true;
@@ -72,10 +72,10 @@ public class PoliceShooting : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
 
-        bult = Instantiate<GameObject>(bullet, Gun.transform.position, Quaternion.identity);
-        bult.SetActive(true);
+        firedBullet = Instantiate<GameObject>(bullet, Gun.transform.position, Quaternion.identity);
+        firedBullet.SetActive(true);
 
-        Rigidbody rb = bult.GetComponent<Rigidbody>();
+        Rigidbody rb = firedBullet.GetComponent<Rigidbody>();
 
         // Force is along this object's forward, which turns with its parent Alis toward the player.
         rb.AddForce(transform.forward * 1200);

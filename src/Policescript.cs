@@ -27,7 +27,7 @@ public class Policescript : MonoBehaviour
     AudioSource audiosource;
     public AudioClip shootsound;
 
-    GameObject bult;
+    GameObject firedBullet;
     void Start()
     {
         shooting = false;
@@ -53,12 +53,12 @@ public class Policescript : MonoBehaviour
 
                 Police.GetComponent<Animator>().SetBool("policemove", false);
 
-                // Shoots1 sets shooting at once, so only one shooting cycle runs at a time.
+                // Shoot sets shooting at once, so only one shooting cycle runs at a time.
                 if (shooting == false)
                 {
                     if (Police.GetComponent<policehealth>().shot == true)
                     {
-                        StartCoroutine(Shoots1(2));
+                        StartCoroutine(Shoot(2));
                     }
                 }
             }
@@ -83,17 +83,17 @@ public class Policescript : MonoBehaviour
         }
     }
 
-    IEnumerator Shoots1(float cooldown)
+    IEnumerator Shoot(float cooldown)
     {
         shooting = true;
         Police.GetComponent<Animator>().SetBool("shoot2", true);
         yield return new WaitForSeconds(0.5f);
 
 
-        bult = (GameObject)Instantiate(bullet, PBStartPoint.transform.position, Quaternion.identity);
-        bult.SetActive(true);
+        firedBullet = (GameObject)Instantiate(bullet, PBStartPoint.transform.position, Quaternion.identity);
+        firedBullet.SetActive(true);
         audiosource.PlayOneShot(shootsound, 0.7F);
-        rb = bult.GetComponent<Rigidbody>();
+        rb = firedBullet.GetComponent<Rigidbody>();
         rb.AddForce(transform.forward * speed1);
         // One cycle lasts 0.5 seconds of windup plus the cooldown, 2.5 seconds in total with the
         // value used above.

@@ -14,7 +14,7 @@ public class briefconvo : MonoBehaviour
 	/// Counts presses and only ever goes from 0 to 1, so only Convo[0] is typed, and Convo must
 	/// hold at least one line.
 	/// </summary>
-	int br = 0;
+	int presses = 0;
 	public GameObject minimap;
 	public GameObject Mmap;
 
@@ -71,8 +71,8 @@ public class briefconvo : MonoBehaviour
 		switch(BriefNo)
 		{
 		case 1:
-			// Later presses leave br at 1 and run this block again.
-			if (br == 1)
+			// Later presses leave the count at 1 and run this block again.
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -92,13 +92,13 @@ public class briefconvo : MonoBehaviour
 			{
 				// This component owns the typing coroutine, so it stops if this object is
 				// deactivated or destroyed.
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 2:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -118,13 +118,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 3:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -145,13 +145,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 4:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -172,13 +172,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 5:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -197,13 +197,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 6:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -220,13 +220,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 7:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -251,13 +251,13 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
 		case 8:
-			if (br == 1)
+			if (presses == 1)
 			{
 				BriefButton.SetActive (false);
 				Briefbar.SetActive (false);
@@ -277,8 +277,8 @@ public class briefconvo : MonoBehaviour
 
 			else
 			{
-				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[br], 0.01f));
-				br++;
+				StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText(textobj.GetComponent<Text>(), Convo[presses], 0.01f));
+				presses++;
 			}
 
 			break;
