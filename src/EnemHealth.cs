@@ -24,7 +24,7 @@ public class EnemHealth : MonoBehaviour {
 	void Start () {
 		anim = GetComponent<Animator> ();
 		// fillAmount is clamped to 0..1, so 100 just means full.
-		EnemyHealthIm.GetComponent<Image> ().fillAmount = maxvalue;
+		EnemyHealthIm.fillAmount = maxvalue;
 		Gm = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 	}
 
@@ -36,11 +36,11 @@ public class EnemHealth : MonoBehaviour {
 	/// </summary>
 	public IEnumerator EnemyDamage (float hamount)
 	{
-		EnemyHealthIm.GetComponent<Image> ().fillAmount -= hamount;
+		EnemyHealthIm.fillAmount -= hamount;
 		// Clamping makes the bar hit exactly 0; CanDie stops repeat kills until EnemyDeathWait
 		// sets it again.
-		if (EnemyHealthIm.GetComponent<Image> ().fillAmount == 0 && CanDie == true) {
-			EnemyHealthIm.GetComponent<Image> ().enabled = false;
+		if (EnemyHealthIm.fillAmount == 0 && CanDie == true) {
+			EnemyHealthIm.enabled = false;
 			CanDie = false;
 			DeathNotify.GetComponent<BoxCollider> ().enabled = false;
 			this.gameObject.GetComponent<Animator> ().SetBool ("Death", true);

@@ -49,10 +49,8 @@ public class Load : MonoBehaviour
     IEnumerator LevelSelectionWait()
     {
         yield return new WaitForSeconds(10);
-        int Level = PlayerPrefs.GetInt("Level");
         // Scene names must be "Level " plus the number, as in "Level 3".
-        string LevelCat = "Level " + Level;
-        SceneManager.LoadScene(LevelCat);
+        SceneManager.LoadScene("Level " + PlayerPrefs.GetInt("Level"));
         // LoadScene replaces the scene, which ends these coroutines, so this may never finish.
         StartCoroutine(LoadingEndWait());
     }

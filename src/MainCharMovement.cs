@@ -14,8 +14,6 @@ public class MainCharMovement : MonoBehaviour
     {
         // Reads the game's "Vertical" axis; the name must match an Input Manager entry exactly,
         // including case, or GetAxis throws.
-        float h = Input.GetAxis("Vertical") ;
-
-        anim.SetFloat("walk", h);
+        anim.SetFloat("walk", Input.GetAxis("Vertical"));
     }
 }

@@ -38,9 +38,9 @@ public class MainMenuAnimate : MonoBehaviour
         {
             // Buttons stay disabled during the 4-second exit tween so they can't be pressed twice.
             btn.GetComponent<EasyTween>().OpenCloseObjectAnimation();
-                  if (btn.gameObject.GetComponent<Button>() != null)
+                  if (btn.GetComponent<Button>() != null)
             {
-                btn.gameObject.GetComponent<Button>().interactable = false;
+                btn.GetComponent<Button>().interactable = false;
             }
         }
         StartCoroutine(PlayGameWait());
@@ -50,9 +50,9 @@ public class MainMenuAnimate : MonoBehaviour
         yield return new WaitForSeconds(4);
         foreach (GameObject btn in MainMenuBtn)
         {
-            if (btn.gameObject.GetComponent<Button>() != null)
+            if (btn.GetComponent<Button>() != null)
             {
-                btn.gameObject.GetComponent<Button>().interactable = true;
+                btn.GetComponent<Button>().interactable = true;
             }
         }
         // Set before activation, since Load reads PlayPress in OnEnable.

@@ -90,7 +90,7 @@ public class Policescript : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
 
-        firedBullet = (GameObject)Instantiate(bullet, PBStartPoint.transform.position, Quaternion.identity);
+        firedBullet = Instantiate(bullet, PBStartPoint.transform.position, Quaternion.identity);
         firedBullet.SetActive(true);
         audiosource.PlayOneShot(shootsound, 0.7F);
         rb = firedBullet.GetComponent<Rigidbody>();

@@ -39,7 +39,7 @@ public class WriteMyText : MonoBehaviour
         {
                  
             gradualText += text[i];
-            obj.text = gradualText + string.Empty;
+            obj.text = gradualText;
             yield return new WaitForSeconds(speed);
 
             if (i == text.Length - 1)
